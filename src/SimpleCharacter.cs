@@ -81,7 +81,6 @@ namespace AlviVik.DDi
         fileName = Path.ChangeExtension(fileName, appExtension);
         if (!File.Exists(fileName))
         {
-          fileName = Path.ChangeExtension(fileName, appExtension);
           WriteToFile(fileName);
         }
       }
